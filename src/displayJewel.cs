@@ -14,8 +14,8 @@ public class displayJewel : MonoBehaviour
     public Canvas angularEditor;
     /// <summary>
     /// CanList and srList are filled together, so the same index always pairs an editor canvas with
-    /// its jewel's renderer. The counters only grow and closed slots are never reused, so the 21st
-    /// placement indexes past the end.
+    /// its jewel's renderer. A placement takes the first free slot (empty, or one whose editor was
+    /// destroyed), so at most 20 jewels are placed at once.
     /// </summary>
     public static Canvas[] CanList = new Canvas[20];
     public static SpriteRenderer[] srList = new SpriteRenderer[20];
@@ -188,6 +188,8 @@ public class displayJewel : MonoBehaviour
             }
         }
 
+        // Take the first free slot: a closed one, or one whose editor left with its scene.
+        CanListCounter = srListCounter = System.Array.FindIndex(CanList, c => c == null);
         if (jewelType == "tatto")
         {
             
@@ -370,8 +372,8 @@ public class displayJewel : MonoBehaviour
                 Slider[] sliders = rotationEditorCanvas.GetComponentsInChildren<Slider>();
                 for (int i = 0; i < sliders.Length; i++)
                 {
-                    // Listeners pile up on each opening, and each extra one applies the same
-                    // incremental turn again.
+                    // The last opening's listener goes first, so each change turns the jewel once.
+                    sliders[i].onValueChanged.RemoveAllListeners();
                     sliders[i].onValueChanged.AddListener(delegate { valueCheck(); });
                 }
             }
