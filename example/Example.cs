@@ -197,9 +197,10 @@ public static class Example
                 line += " canvas " + (canvas.enabled ? "on" : "off");
             }
             line += " pos " + t.position + " scale " + t.localScale + " z " + t.eulerAngles.z.ToString("0.##", CultureInfo.InvariantCulture);
-            if (SpriteName(g) != null)
+            string sprite = SpriteName(g);
+            if (sprite != null)
             {
-                line += " sprite " + SpriteName(g);
+                line += " sprite " + sprite;
             }
             SpriteRenderer sr = g.GetComponent<SpriteRenderer>();
             if (sr != null)

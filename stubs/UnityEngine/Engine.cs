@@ -23,22 +23,28 @@ namespace UnityEngine
         //a fresh start: no scenes, no objects, time 0
         public static void Reset()
         {
-            foreach (GameObject g in objects.ToArray())
-            {
-                Kill(g);
-            }
+            Unload();
             scenes.Clear();
             sceneName = null;
             pendingScene = null;
             frameCount = 0;
             destroyQueue.Clear();
-            coroutines.Clear();
             Input.mousePosition = new Vector3(0f, 0f);
         }
 
         public static void AddScene(string name, Action build)
         {
             scenes[name] = build;
+        }
+
+        //destroys every object of the loaded scene and stops its coroutines
+        static void Unload()
+        {
+            foreach (GameObject g in objects.ToArray())
+            {
+                Kill(g);
+            }
+            coroutines.Clear();
         }
 
         internal static void Add(GameObject g)
@@ -83,11 +89,7 @@ namespace UnityEngine
         {
             if (pendingScene != null)
             {
-                foreach (GameObject g in objects.ToArray())
-                {
-                    Kill(g);
-                }
-                coroutines.Clear();
+                Unload();
                 sceneName = pendingScene;
                 pendingScene = null;
                 Console.WriteLine("scene " + sceneName);
