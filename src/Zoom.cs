@@ -38,10 +38,10 @@ public class Zoom : MonoBehaviour ,IPointerDownHandler ,IPointerUpHandler{
  				
 				mPos = Camera.main.ScreenToWorldPoint(mPos);
 								
-				// The pointer position itself becomes the scale: x from -2 to the screen
-				// half-width, y from -2 to the half-height.
-				mPos.x = Mathf.Clamp(mPos.x, -2f, screenEnd.x);
-				mPos.y = Mathf.Clamp(mPos.y, -2f, heightEnd.y);
+				// The pointer position itself becomes the scale: x from 0 to the screen
+				// half-width, y from 0 to the half-height.
+				mPos.x = Mathf.Clamp(mPos.x, 0f, screenEnd.x);
+				mPos.y = Mathf.Clamp(mPos.y, 0f, heightEnd.y);
 
                 b.transform.localScale = new Vector3(mPos.x, mPos.y , 0);
                 // Any magnitude over 2, including a negative one, is set to positive 2.

@@ -15,7 +15,7 @@ public class displayJewel : MonoBehaviour
     /// <summary>
     /// CanList and srList are filled together, so the same index always pairs an editor canvas with
     /// its jewel's renderer. A placement takes the first free slot (empty, or one whose editor was
-    /// destroyed), so at most 20 jewels are placed at once.
+    /// destroyed); with none free, both grow by one.
     /// </summary>
     public static Canvas[] CanList = new Canvas[20];
     public static SpriteRenderer[] srList = new SpriteRenderer[20];
@@ -190,6 +190,12 @@ public class displayJewel : MonoBehaviour
 
         // Take the first free slot: a closed one, or one whose editor left with its scene.
         CanListCounter = srListCounter = System.Array.FindIndex(CanList, c => c == null);
+        if (CanListCounter < 0)
+        {
+            CanListCounter = srListCounter = CanList.Length;
+            System.Array.Resize(ref CanList, CanList.Length + 1);
+            System.Array.Resize(ref srList, srList.Length + 1);
+        }
         if (jewelType == "tatto")
         {
             
@@ -291,6 +297,9 @@ public class displayJewel : MonoBehaviour
     {
         rotationEditorCanvas.enabled = false;
         string __tag = EventSystem.current.currentSelectedGameObject.tag;
+        // The sliders change the jewel of the editor whose button was pressed.
+        jewelEditor = EventSystem.current.currentSelectedGameObject.GetComponentInParent<Canvas>();
+        jewelSelected = jewelEditor.GetComponentInChildren<SpriteRenderer>().gameObject;
         if (jewelSelected != null && jewelEditor != null){
             if (!scaleEditorCanvas.enabled)
             {
@@ -314,7 +323,7 @@ public class displayJewel : MonoBehaviour
     //used to change value based on the slider values
     public void valueChangeCheck()
     {
-        // jewelSelected is the most recently placed jewel, not the one whose editor was clicked.
+        // jewelSelected is the jewel whose editor opened the sliders.
         Vector3 scaleChange = jewelSelected.transform.localScale;
         string __tag = EventSystem.current.currentSelectedGameObject.tag;
         Slider sl = EventSystem.current.currentSelectedGameObject.GetComponent<Slider>();
@@ -334,11 +343,10 @@ public class displayJewel : MonoBehaviour
     //value to used to do rotation
     public void valueCheck()
     {
-        Vector3 vect = new Vector3(0f, 0f, 0f);
+        Vector3 vect = jewelSelected.transform.localEulerAngles;
         string __tag = EventSystem.current.currentSelectedGameObject.tag;
         Slider sl = EventSystem.current.currentSelectedGameObject.GetComponent<Slider>();
-        // For example, a slider value of 16 turns 2 degrees. Rotate adds to the current rotation,
-        // so each call turns further.
+        // For example, a slider value of 16 sets that axis to 2 degrees; the other axes stay.
         float val = (sl.value) / 8.0f;
 
         if (__tag == "x")
@@ -356,7 +364,7 @@ public class displayJewel : MonoBehaviour
             vect.z = val;
         }
 
-        jewelSelected.transform.Rotate(vect);
+        jewelSelected.transform.localEulerAngles = vect;
     }
 
     //used to rotate the jewellery
@@ -364,6 +372,8 @@ public class displayJewel : MonoBehaviour
     {
         scaleEditorCanvas.enabled = false;
         string __tag = EventSystem.current.currentSelectedGameObject.tag;
+        jewelEditor = EventSystem.current.currentSelectedGameObject.GetComponentInParent<Canvas>();
+        jewelSelected = jewelEditor.GetComponentInChildren<SpriteRenderer>().gameObject;
         if (jewelSelected != null && jewelEditor != null)
         {
             if (!rotationEditorCanvas.enabled)

@@ -101,8 +101,8 @@ public class loadImage : MonoBehaviour {
 
 
 		itemCanvas1 = itemCanvas;
-        itemCanvasEarR1 = itemCanvasNK;
-        itemCanvasNK1 = itemCanvasEarR;
+        itemCanvasEarR1 = itemCanvasEarR;
+        itemCanvasNK1 = itemCanvasNK;
 
         itemCanvasEarR.gameObject.SetActive(false);
         itemCanvasNK.gameObject.SetActive(false);

@@ -153,7 +153,7 @@ public class saveCameraPic : MonoBehaviour {
 
 		bool turnFlag = true;
 
-		if (Math.Floor(cube.transform.eulerAngles.z) == 0) {
+		if (Math.Round(cube.transform.eulerAngles.z) == 0) {
 			if (turnFlag) {
 				cube.transform.localEulerAngles = new Vector3 (0, 0, 90);
 				cube.transform.localScale=new Vector3 (scaleHFactor, scaleFactor, 0.69F);
@@ -161,7 +161,7 @@ public class saveCameraPic : MonoBehaviour {
 			}
 		}
 
-		if (Math.Floor(cube.transform.eulerAngles.z) == 90) {
+		if (Math.Round(cube.transform.eulerAngles.z) == 90) {
 			if (turnFlag) {
 				cube.transform.localEulerAngles = new Vector3 (0, 0, 180);
 				cube.transform.localScale=new Vector3 (scaleFactor, scaleHFactor, 0.69F);
@@ -169,7 +169,7 @@ public class saveCameraPic : MonoBehaviour {
 			}
 		}
 
-		if (Math.Floor(cube.transform.eulerAngles.z) == 180) {
+		if (Math.Round(cube.transform.eulerAngles.z) == 180) {
 			if (turnFlag) {
 				cube.transform.localEulerAngles = new Vector3 (0, 0, 270);
 				cube.transform.localScale=new Vector3 (scaleHFactor, scaleFactor, 0.69F);
@@ -177,7 +177,7 @@ public class saveCameraPic : MonoBehaviour {
 			}
 		}
 
-		if (Math.Floor(cube.transform.eulerAngles.z) == 270) {
+		if (Math.Round(cube.transform.eulerAngles.z) == 270) {
 			if (turnFlag) {
 				cube.transform.localEulerAngles = new Vector3 (0, 0, 0);
 				cube.transform.localScale=new Vector3 (scaleFactor, scaleHFactor, 0.69F);
@@ -229,6 +229,7 @@ public class saveCameraPic : MonoBehaviour {
                 this.interstitial.Show();
             }
 
+            wct.Stop ();
             SceneManager.LoadScene("Main");
 		}
         

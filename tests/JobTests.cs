@@ -202,8 +202,9 @@ public class JobTests : IDisposable
     [Fact]
     public void PlacementsTakeFreedSlotsAcrossPhotos()
     {
+        //21 at once, one past the lists' first size
         PlaceNecklace();
-        for (int i = 1; i < 20; i++)
+        for (int i = 1; i < 21; i++)
         {
             Run("tap necklace", "tap nk3");
         }
@@ -223,15 +224,20 @@ public class JobTests : IDisposable
         Canvas editor = jewel.GetComponentInParent<Canvas>();
         Canvas scaler = Obj("ScaleEditor(Clone)").GetComponent<Canvas>();
         Canvas rotator = Obj("RotationEditor(Clone)").GetComponent<Canvas>();
+        //a second jewel; a tap on the first shows its editor and hides the second's
+        Run("tap necklace", "tap nk5", "tap jewellery");
+        Transform second = GameObject.FindGameObjectsWithTag("jewelnklace")[1].transform;
         Run("tap flip");
         Assert.True(jewel.GetComponent<SpriteRenderer>().flipX);
         Run("tap move", "slide x 12");
         Assert.True(scaler.enabled);
         Assert.Equal(2f, jewel.transform.localScale.x);
-        Run("tap rotate", "slide z 16");
+        Run("tap rotate", "slide z 24", "slide z 16");
         Assert.False(scaler.enabled);
         Assert.True(rotator.enabled);
         Assert.Equal(2f, jewel.transform.eulerAngles.z);
+        Assert.Equal(new Vector3(1f, 1f, 1f), second.localScale);
+        Assert.Equal(0f, second.eulerAngles.z);
         Run("tap rotate");
         Assert.False(rotator.enabled);
         Run("tap close");
@@ -272,7 +278,7 @@ public class JobTests : IDisposable
         Transform editor = PlaceNecklace().GetComponentInParent<Canvas>().transform;
         Run("press zoom", "move 360 600");
         Assert.Equal(new Vector3(1.5f, 2f, 0f), editor.localScale);
-        Run("move 240 404");
+        Run("move 100 404");
         Assert.Equal(new Vector3(0.1f, 0.1f, 0f), editor.localScale);
         Run("release");
     }
