@@ -84,9 +84,9 @@ public class displayJewel : MonoBehaviour
         // Mirroring the screen's bottom-left world point through the origin gives the top-right
         // corner when the camera is centred on the origin, e.g. bottom-left (-5, -3) gives x = 5
         // and y = 3.
-        Vector3 mm = Camera.main.ScreenToWorldPoint(new Vector3(0f, 0f, 0f));
-        float x = -mm.x;
-        float y = -mm.y;
+        Vector3 bottomLeft = Camera.main.ScreenToWorldPoint(new Vector3(0f, 0f, 0f));
+        float x = -bottomLeft.x;
+        float y = -bottomLeft.y;
         // This is static, so the last displayJewel to start decides which canvas other scripts
         // see.
         jewelEditorCanvasReuse = jewelEditorCanvas;
@@ -129,13 +129,13 @@ public class displayJewel : MonoBehaviour
         imageHolder = new Button[(fileNameSetter.Length)];
         for (int i = 0; i < fileNameSetter.Length; i++)
         {
-            imageHolder[i] = (Button)Instantiate(prefab, this.transform);
-            string _mystring = "jewels/" + jewelType + "/" + fileNameSetter[i];
-            // A name with no texture under Resources makes btn null, and reading btn.width then
-            // throws.
-            Texture2D btn = Resources.Load(_mystring, typeof(Texture2D)) as Texture2D;
+            imageHolder[i] = Instantiate(prefab, this.transform);
+            string resourcePath = "jewels/" + jewelType + "/" + fileNameSetter[i];
+            // A name with no texture under Resources makes texture null, and reading texture.width
+            // then throws.
+            Texture2D texture = Resources.Load(resourcePath, typeof(Texture2D)) as Texture2D;
             // At 100 pixels per unit, a 300-pixel-wide texture is 3 units wide in the grid.
-            Sprite converted = Sprite.Create(btn, new Rect(0.0f, 0.0f, btn.width, btn.height), new Vector2(0.5f, 0.5f), 100.0f);
+            Sprite converted = Sprite.Create(texture, new Rect(0.0f, 0.0f, texture.width, texture.height), new Vector2(0.5f, 0.5f), 100.0f);
             imageHolder[i].image.sprite = converted;
             // getImage reloads the texture by this sprite name, so it must stay equal to the file
             // name.
@@ -158,9 +158,9 @@ public class displayJewel : MonoBehaviour
         Button currentBtn = EventSystem.current.currentSelectedGameObject.GetComponent<Button>();
         jewelSelected = new GameObject("jewellery");
         var sprendr = jewelSelected.AddComponent<SpriteRenderer>();
-        Texture2D btn = Resources.Load("jewels/" + jewelType + "/" + currentBtn.GetComponent<Image>().sprite.name, typeof(Texture2D)) as Texture2D;
+        Texture2D texture = Resources.Load("jewels/" + jewelType + "/" + currentBtn.GetComponent<Image>().sprite.name, typeof(Texture2D)) as Texture2D;
         // At 150 pixels per unit, the same 300-pixel texture is 2 units wide when placed.
-        Sprite converted = Sprite.Create(btn, new Rect(0.0f, 0.0f, btn.width, btn.height), new Vector2(0.5f, 0.5f), 150.0f);
+        Sprite converted = Sprite.Create(texture, new Rect(0.0f, 0.0f, texture.width, texture.height), new Vector2(0.5f, 0.5f), 150.0f);
         sprendr.sprite = converted;
         sprendr.sortingOrder = 2;
         jewelEditor = Instantiate(jewelEditorCanvas);
@@ -296,7 +296,6 @@ public class displayJewel : MonoBehaviour
     private void scaling()
     {
         rotationEditorCanvas.enabled = false;
-        string __tag = EventSystem.current.currentSelectedGameObject.tag;
         // The sliders change the jewel of the editor whose button was pressed.
         jewelEditor = EventSystem.current.currentSelectedGameObject.GetComponentInParent<Canvas>();
         jewelSelected = jewelEditor.GetComponentInChildren<SpriteRenderer>().gameObject;
@@ -325,15 +324,15 @@ public class displayJewel : MonoBehaviour
     {
         // jewelSelected is the jewel whose editor opened the sliders.
         Vector3 scaleChange = jewelSelected.transform.localScale;
-        string __tag = EventSystem.current.currentSelectedGameObject.tag;
+        string sliderTag = EventSystem.current.currentSelectedGameObject.tag;
         Slider sl = EventSystem.current.currentSelectedGameObject.GetComponent<Slider>();
         // For example, a slider value of 12 sets that axis scale to 2.
         float val = sl.value / 6.0f;
-        if (__tag == "x")
+        if (sliderTag == "x")
         {
             scaleChange.x = val;
         }
-        if (__tag == "y")
+        if (sliderTag == "y")
         {
             scaleChange.y = val;
         }
@@ -344,22 +343,22 @@ public class displayJewel : MonoBehaviour
     public void valueCheck()
     {
         Vector3 vect = jewelSelected.transform.localEulerAngles;
-        string __tag = EventSystem.current.currentSelectedGameObject.tag;
+        string sliderTag = EventSystem.current.currentSelectedGameObject.tag;
         Slider sl = EventSystem.current.currentSelectedGameObject.GetComponent<Slider>();
         // For example, a slider value of 16 sets that axis to 2 degrees; the other axes stay.
         float val = (sl.value) / 8.0f;
 
-        if (__tag == "x")
+        if (sliderTag == "x")
         {
             vect.x = val;
         }
 
-        if (__tag == "y")
+        if (sliderTag == "y")
         {
             vect.y = val;
         }
 
-        if (__tag == "z")
+        if (sliderTag == "z")
         {
             vect.z = val;
         }
@@ -371,7 +370,6 @@ public class displayJewel : MonoBehaviour
     private void rotating()
     {
         scaleEditorCanvas.enabled = false;
-        string __tag = EventSystem.current.currentSelectedGameObject.tag;
         jewelEditor = EventSystem.current.currentSelectedGameObject.GetComponentInParent<Canvas>();
         jewelSelected = jewelEditor.GetComponentInChildren<SpriteRenderer>().gameObject;
         if (jewelSelected != null && jewelEditor != null)
