@@ -318,9 +318,7 @@ public class loadImage : MonoBehaviour {
         {
 
 
-            Texture texture = (Texture)Singleton<AndroidGallery>.Instance.GetTexture();
-
-             reTex2d = (Texture2D)texture;
+            reTex2d = Singleton<AndroidGallery>.Instance.GetTexture();
 
 
 
