@@ -247,7 +247,7 @@ public class saveCameraPic : MonoBehaviour {
 		wctColor = wct.GetPixels ();
 
 
-        string _CaptureCounter= DateTime.Now.ToString("MMddHHmmssffff");
+        string captureTime= DateTime.Now.ToString("MMddHHmmssffff");
 
         Texture2D snap = new Texture2D(width, height);
         snap.SetPixels(wctColor);
@@ -266,7 +266,7 @@ public class saveCameraPic : MonoBehaviour {
 		wct.Stop ();
 		
 
-		string thisPath = "/sdcard/addjewellery/"+_CaptureCounter+"a.jpg";
+		string thisPath = "/sdcard/addjewellery/"+captureTime+"a.jpg";
 
 		loadImage.imgPath = thisPath;
 
