@@ -80,7 +80,7 @@ public class displayJewel : MonoBehaviour
     //the smart editors are created once, placed relative to the screen corner and hidden until needed
     private void Start()
     {
-        openCamera.intFlag = 0;
+        openCamera.savedFlag = 0;
         // Mirroring the screen's bottom-left world point through the origin gives the top-right
         // corner when the camera is centred on the origin, e.g. bottom-left (-5, -3) gives x = 5
         // and y = 3.

@@ -93,7 +93,7 @@ public class loadImage : MonoBehaviour {
         this.RequestInterstitial();
         
 
-        openCamera.intFlag = 0;
+        openCamera.savedFlag = 0;
 
         _SavePath = Application.persistentDataPath;
 
@@ -215,7 +215,7 @@ public class loadImage : MonoBehaviour {
 
         NativeGallery.SaveImageToGallery(snap, "addjewellery", "My img {0}.png");
 
-        openCamera.intFlag = 1;
+        openCamera.savedFlag = 1;
         StopAllCoroutines();
         counter = 0;
         SceneManager.LoadScene("Main");

@@ -21,7 +21,7 @@ public class openCamera : MonoBehaviour {
 	/// Set to 1 by loadImage after a save, so the success canvas shows on returning here; scenes
 	/// that start reset it to 0.
 	/// </summary>
-	public static int intFlag=0;
+	public static int savedFlag=0;
 
 	private Vector3 screenWbegin;
 	private Vector3 screenWend;
@@ -69,7 +69,7 @@ public class openCamera : MonoBehaviour {
 			Application.Quit ();
 		}
 
-		if (intFlag == 1) {
+		if (savedFlag == 1) {
 			// Looked up every frame by tag; the scene must contain an object tagged "test" with a
 			// Canvas.
 			Canvas sucess = GameObject.FindGameObjectWithTag ("test").GetComponent<Canvas> ();

@@ -97,7 +97,7 @@ public class saveCameraPic : MonoBehaviour {
         this.RequestInterstitial();
 
 
-        openCamera.intFlag = 0;
+        openCamera.savedFlag = 0;
 		wcd = WebCamTexture.devices;
 
 

@@ -23,7 +23,7 @@ public class JobTests : IDisposable
         Application.persistentDataPath = folder;
         Console.SetOut(output);
         //a fresh start of the app: no save yet
-        openCamera.intFlag = 0;
+        openCamera.savedFlag = 0;
     }
 
     public void Dispose()
